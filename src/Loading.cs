@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+
+public class Loading : MonoBehaviour
+{
+    AsyncOperation async;
+    public string sceneName = "Level1";
+    bool fading;
+    void Start()
+    {
+        StartCoroutine(LoadScene());
+    }
+    IEnumerator LoadScene()
+    {
+        // An empty sceneName starts no load.
+        if (sceneName == string.Empty)
+            yield break;
+        async = Application.LoadLevelAsync(sceneName);
+        // The scene loads in the background but does not activate until SwitchScene allows it.
+        async.allowSceneActivation = false;
+        Debug.Log("start loading");
+        yield return async;
+    }
+    void SwitchScene()
+    {
+        Debug.Log("switching");
+        if (async != null)
+        {
+            async.allowSceneActivation = true;
+        }
+    }
+    void Update()
+    {
+        Debug.Log("chummi...");
+        // async is set in Start before the first Update unless sceneName is empty. fading keeps
+        // the switch to a single call.
+        if (async.isDone)
+        {
+            Debug.Log("done loading");
+            if (!fading)
+            {
+                Debug.Log("done loading");
+                fading = true;
+                SwitchScene();
+            }
+        }
+    }
+}
