@@ -174,6 +174,7 @@ public class GameController : MonoBehaviour
             AdsNetwork.ShowNonIncentiveAd("unity");
             if (Constant.RateUsCount == 2 && PlayerPrefs.GetString("RateUs") != "yes")
             {
+                RateDialog.SetActive(true);
             }
         }
         AudioManager._Instance.adSource[0].volume = 0f;
