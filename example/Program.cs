@@ -79,8 +79,8 @@ public static class Program
     static void Click(string[] target, string argument)
     {
         MonoBehaviour script = Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<MonoBehaviour>())
-            .First(s => s.GetType().Name == target[0]);
-        MethodInfo method = script.GetType().GetMethod(target[1]);
+            .FirstOrDefault(s => s.GetType().Name == target[0]) ?? throw new ArgumentException("no active " + target[0]);
+        MethodInfo method = script.GetType().GetMethod(target[1]) ?? throw new ArgumentException("no public method " + target[1]);
         object[] values = method.GetParameters().Select(p => p.ParameterType == typeof(GameObject)
             ? GameObject.Find(argument) : Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
         method.Invoke(script, values);

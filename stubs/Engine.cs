@@ -107,7 +107,9 @@ namespace UnityEngine
     {
         public float volume = 1f;
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+
+        // The engine refuses to play a source whose object was destroyed.
+        public void Play() => isPlaying = this ? true : throw new InvalidOperationException("the AudioSource was destroyed");
     }
 
     public class AsyncOperation
