@@ -20,7 +20,7 @@ public static class Constant
     public static int[] BombArr = { 1, 1, 1, 1, 2, 2, 2, 2, 3, 3, 3, 3 };
     public static float[] timeArr = { 120, 135, 150, 165, 180, 195, 210, 225, 240, 255, 270, 285 };
 
-    // Run state of the level being played. GameController.Awake resets it.
+    // Run state of the level being played, which GameController resets and sets.
     public static int killEnemy, TotalEnemy, TotalBomb, DifcuseBomb;
     public static bool isLevelFail, gamepause, isGameComplete, isLevelUp, isTimeUp, isBombDisplay;
     public static bool isAdDisplayOnRestart, isAdDisplayOnMainMenu, isMoveToLevelSelection;
