@@ -89,8 +89,9 @@ public class GameController : MonoBehaviour
             lblTime.text = st;
         }
         // The cast to int truncates, so time-up fires once the remaining time drops below one
-        // second (0.7 becomes 0). The flag keeps it to one call.
-        if (tSec == 0 && !Constant.isTimeUp)
+        // second (0.7 becomes 0). The flag keeps it to one call, and a level whose bombs are all
+        // defused can no longer fail.
+        if (tSec == 0 && !Constant.isTimeUp && !Constant.isLevelUp)
         {
             Constant.isTimeUp = true;
             OnFail();

@@ -32,9 +32,10 @@ public class Loading : MonoBehaviour
     void Update()
     {
         Debug.Log("chummi...");
-        // async is set in Start before the first Update unless sceneName is empty. fading keeps
-        // the switch to a single call.
-        if (async.isDone)
+        // async is set in Start before the first Update unless sceneName is empty. isDone stays
+        // false while activation is held, so a load that has reached 0.9 counts as loaded. fading
+        // keeps the switch to a single call.
+        if (async != null && async.progress >= 0.9f)
         {
             Debug.Log("done loading");
             if (!fading)

@@ -114,7 +114,9 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
+        // While allowSceneActivation is false a loaded scene waits at progress 0.9, not done.
         public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
         public bool allowSceneActivation = true;
         internal string scene;
     }
@@ -159,7 +161,7 @@ namespace UnityEngine
         public static void LoadLevel(string name) => Engine.next = name;
         public static void LoadLevel(int index) => Engine.next = Engine.scenes[index].name;
 
-        // Done a frame later; the scene replaces the loaded one once allowSceneActivation is true.
+        // Loaded a frame later (progress 0.9); the scene replaces the loaded one once allowSceneActivation is true.
         public static AsyncOperation LoadLevelAsync(string name)
         {
             AsyncOperation load = new AsyncOperation { scene = name };
@@ -226,12 +228,15 @@ namespace UnityEngine
             }
             foreach (AsyncOperation load in loads.ToList())
             {
-                if (load.isDone && load.allowSceneActivation)
+                if (load.progress >= 0.9f && load.allowSceneActivation)
                 {
                     loads.Remove(load);
                     next = load.scene;
+                    load.isDone = true;
+                    load.progress = 1f;
                 }
-                load.isDone = true;
+                else
+                    load.progress = 0.9f;
             }
             Input.down = null;
             if (next == null)

@@ -95,6 +95,7 @@ public class GameTests
         Load("Splash with no scene");
         Program.Wait(1);
         Assert.Equal("Splash with no scene", Engine.scene);
+        Assert.DoesNotContain("exception", printed.ToString());
     }
 
     [Fact]
@@ -334,6 +335,14 @@ public class GameTests
         Assert.True(Shown("Fail panel") && Shown("End panel"));
         Assert.Equal(1100, Cash);
         Assert.Equal(1, Count("ad: unity"));
+
+        // The last bomb defused with under two seconds left still completes the level.
+        Load("Level1");
+        Constant.killEnemy = 3;
+        Program.Wait(118.5f);
+        Complete();
+        Assert.True(Shown("Complete panel"));
+        Assert.False(Shown("Fail panel"));
     }
 
     [Fact]
