@@ -3,10 +3,6 @@ using UnityEngine;
 public class PromoScript : MonoBehaviour
 {
 
-    public PromoScript()
-    {
-
-    }
     /// <summary>
     /// Opens the given link string exactly as passed in by the button.
     /// </summary>

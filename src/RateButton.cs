@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class RateButton : MonoBehaviour {
 
-    public RateButton()
-    {
-
-    }
-
     /// <summary>
     /// Picks the store URL by Constant._dName. Any name that does not match falls to the last URL.
     /// </summary>

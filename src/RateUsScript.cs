@@ -3,11 +3,6 @@ using UnityEngine.UI;
 
 public class RateUsScript : MonoBehaviour {
 
-    public RateUsScript()
-    {
-
-    }
-
     // Use this for initialization
     void Start()
     {

@@ -1,10 +1,6 @@
 using UnityEngine;
 public class VariableIntilize : MonoBehaviour
 {
-    public VariableIntilize()
-    {
-
-    }
     /// <summary>
     /// Seeds defaults only for missing keys, so saved progress is never overwritten. This must run
     /// before other scenes read these keys, because a missing int reads as 0.
