@@ -16,15 +16,15 @@ public class GameController : MonoBehaviour
     public GameObject _next;
     public int levelCount;
     public string levelName;
-    float Minuts, Hours, Secont;
+    float Minutes, Hours, Seconds;
     bool isGameOver = false;
     bool isGameFail = false;
     bool isAdDisplay = false;
     int Clevel, Slevel;
     int tEnemy;
     int kEnemy;
-    int tempLevelNo = 1;
-    string st = string.Empty;
+    int levelNo = 1;
+    string timeText = string.Empty;
     public Text lblEnemy, lblTime;
     public Text[] infoLbl;
     float totalTime;
@@ -54,15 +54,15 @@ public class GameController : MonoBehaviour
     {
         // Level numbers start at 1 and index these arrays as number minus one. The stored level
         // must be at least 1.
-        tempLevelNo = PlayerPrefs.GetInt(Constant._CurrentLevel);
-        Constant.TotalEnemy = Constant.enemyArr[tempLevelNo - 1];
-        Constant.TotalBomb = Constant.BombArr[tempLevelNo - 1];
-        totalTime = Constant.timeArr[tempLevelNo - 1];
+        levelNo = PlayerPrefs.GetInt(Constant._CurrentLevel);
+        Constant.TotalEnemy = Constant.enemyArr[levelNo - 1];
+        Constant.TotalBomb = Constant.BombArr[levelNo - 1];
+        totalTime = Constant.timeArr[levelNo - 1];
 
-        Bomb = PlayerInitlize.Instance.BombObj[tempLevelNo - 1];
+        Bomb = PlayerInitlize.Instance.BombObj[levelNo - 1];
 
         // Level 12 has no next button.
-        if (tempLevelNo == 12)
+        if (levelNo == 12)
         {
             _next.SetActive(false);
         }
@@ -80,13 +80,13 @@ public class GameController : MonoBehaviour
         totalTime -= Time.deltaTime;
         int tSec = (int)totalTime;
         CalculateTime();
-        st = string.Empty;
-        st += ((int)Minuts);
-        st += ":";
-        st += ((int)Secont);
+        timeText = string.Empty;
+        timeText += ((int)Minutes);
+        timeText += ":";
+        timeText += ((int)Seconds);
         if (lblTime)
         {
-            lblTime.text = st;
+            lblTime.text = timeText;
         }
         // The cast to int truncates, so time-up fires once the remaining time drops below one
         // second (0.7 becomes 0). The flag keeps it to one call, and a level whose bombs are all
@@ -227,18 +227,18 @@ public class GameController : MonoBehaviour
     {
         AudioManager._Instance.buttonSound();
         // Saves the next level number as the selection and returns to level selection.
-        Slevel = tempLevelNo + 1;
+        Slevel = levelNo + 1;
         PlayerPrefs.SetInt(Constant._CurrentLevel, Slevel);
         Debug.Log("The Selected Value is==" + Slevel);
         Application.LoadLevel("Level Selection");
     }
     void CalculateTime()
     {
-        // Example: 125 s left gives Minuts 2.08 and Secont 5, shown as "2:5" because seconds are
+        // Example: 125 s left gives Minutes 2.08 and Seconds 5, shown as "2:5" because seconds are
         // not zero-padded.
-        Minuts = (totalTime / 60);
-        Hours = (Minuts / 60);
-        Secont = totalTime % 60;
+        Minutes = (totalTime / 60);
+        Hours = (Minutes / 60);
+        Seconds = totalTime % 60;
     }
     public void OkButton()
     {
@@ -260,20 +260,20 @@ public class GameController : MonoBehaviour
     void InforDisplay()
     {
         // Pays 300 per kill, added to the saved cash. Example: 7 kills pays 2100. The time label
-        // shows st as of the last Update.
-        float coinsPerKill = (float)(Constant.killEnemy * 300);
-        PlayerPrefs.SetFloat(Constant._Cash, PlayerPrefs.GetFloat(Constant._Cash) + coinsPerKill);
+        // shows timeText as of the last Update.
+        float earnedCoins = Constant.killEnemy * 300;
+        PlayerPrefs.SetFloat(Constant._Cash, PlayerPrefs.GetFloat(Constant._Cash) + earnedCoins);
         if (infoLbl[0])
         {
             infoLbl[0].text = Constant.killEnemy.ToString();
         }
         if (infoLbl[1])
         {
-            infoLbl[1].text = st.ToString();
+            infoLbl[1].text = timeText;
         }
         if (infoLbl[2])
         {
-            infoLbl[2].text = "$ " + coinsPerKill.ToString();
+            infoLbl[2].text = "$ " + earnedCoins.ToString();
         }
     }
 }
