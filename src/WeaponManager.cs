@@ -354,16 +354,10 @@ public class WeaponManager : MonoBehaviour
     /// Takes percentages and converts them to 0..1 fill amounts in bar order 0, 1, 2. Example: 80
     /// gives 0.8.
     /// </summary>
-    void WeaponAttribute(float p, float c, float r)
+    void WeaponAttribute(float health, float cost, float rate)
     {
-        float health = p;
-        float cost = c;
-        float rate = r;
-        health = health / 100;
-        cost = cost / 100;
-        rate = rate / 100;
-        wproperty[0].fillAmount = health;
-        wproperty[1].fillAmount = cost;
-        wproperty[2].fillAmount = rate;
+        wproperty[0].fillAmount = health / 100;
+        wproperty[1].fillAmount = cost / 100;
+        wproperty[2].fillAmount = rate / 100;
     }
 }
