@@ -12,7 +12,7 @@ public class LevelManager : MonoBehaviour
     public GameObject[] level;
     public GameObject[] lockImg;
     public GameObject[] replaceImage;
-    int temVal;
+    int selectedLevel;
     int unLockCount;
     public GameObject LeftArrow, RightArrow;
     int levelCount = 0;
@@ -85,10 +85,10 @@ public class LevelManager : MonoBehaviour
         // replaceImage.
         if (val <= unLockCount)
         {
-            temVal = val;
+            selectedLevel = val;
             AudioManager._Instance.buttonSound1();
             PlayerPrefs.SetInt(Constant._CurrentLevel, val);
-            replaceImage[temVal - 1].SetActive(true);
+            replaceImage[selectedLevel - 1].SetActive(true);
         }
         else
         {

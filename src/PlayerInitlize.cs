@@ -13,7 +13,7 @@ public class PlayerInitlize : MonoBehaviour
     public GameObject[] playerPos;
     public GameObject[] BombObj;
     public static PlayerInitlize Instance;
-    int lCoun;
+    int levelNo;
 
     void Awake()
     {
@@ -32,24 +32,24 @@ public class PlayerInitlize : MonoBehaviour
     {
 
 
-        lCoun = PlayerPrefs.GetInt(Constant._CurrentLevel);
+        levelNo = PlayerPrefs.GetInt(Constant._CurrentLevel);
         // 0 means no level is stored, so nothing is shown or placed.
-        if (lCoun != 0)
+        if (levelNo != 0)
         {
-            level[lCoun-1].SetActive(true);
-            Debug.Log("Object ----"+level[lCoun-1].name);
-            fpsPlayer.transform.position = playerPos[lCoun-1].transform.position;
+            level[levelNo-1].SetActive(true);
+            Debug.Log("Object ----"+level[levelNo-1].name);
+            fpsPlayer.transform.position = playerPos[levelNo-1].transform.position;
             // Only the yaw is copied, so the camera starts level.
-            Vector3 angle = new Vector3(0,playerPos[lCoun-1].transform.eulerAngles.y,0);
+            Vector3 angle = new Vector3(0,playerPos[levelNo-1].transform.eulerAngles.y,0);
             fpsCamera.GetComponent<SmoothMouseLook>().originalRotation.eulerAngles = angle;
         }
         // Levels 1–5 get 150 hit points, 6–10 get 200, and anything else, including 0, gets 250.
-        if (lCoun > 0 && lCoun <= 5)
+        if (levelNo > 0 && levelNo <= 5)
         {
             fpsPlayer.GetComponent<FPSPlayer>().hitPoints = 150f;
             fpsPlayer.GetComponent<FPSPlayer>().maximumHitPoints = 150f;
         }
-        else if (lCoun > 5 && lCoun <= 10)
+        else if (levelNo > 5 && levelNo <= 10)
         {
             fpsPlayer.GetComponent<FPSPlayer>().hitPoints = 200f;
             fpsPlayer.GetComponent<FPSPlayer>().maximumHitPoints = 200f;
